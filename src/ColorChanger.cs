@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class ColorChanger : MonoBehaviour {
+	public Material[] paintMat;
+	public bool randomcolor = true;
+	public Color wantedColor = Color.red;
+	
+	public void Change(){
+		if(randomcolor){
+			var r = Random.Range(0f,1f);
+			var g = Random.Range(0f,1f);
+			var b = Random.Range(0f,1f);
+			
+			// Only RGB is replaced; alpha keeps its set value.
+			wantedColor.r = r;
+			wantedColor.g = g;
+			wantedColor.b = b;	
+		}
+		
+		var myR = gameObject.GetComponentsInChildren<MeshRenderer>();
+		foreach(MeshRenderer myrender in myR){
+			for(int i = 0; i< paintMat.Length; i++){
+				// Only renderers whose shared material is listed get painted; .material gives each
+				// its own copy, so the asset stays unchanged.
+				if(paintMat[i]!=null && myrender.sharedMaterial == paintMat[i]){
+					myrender.material.color = wantedColor;
+				}
+			}
+		}
+		
+	}
+	
+	void Start () {
+		Change();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}	
+}
