@@ -43,6 +43,7 @@ public class FlyUICtrl : MonoBehaviour {
 		viewButton.ButtonPressedEvent += this.OnViewChange;
 		menuButton.ButtonPressedEvent += this.OnMenu;
 		planeResetButton.ButtonPressedEvent += this.OnResetPlane;
+		shotButton.ButtonPressedEvent += this.OnShot;
 	}
 	
 	/// <summary>
