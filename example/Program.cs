@@ -47,9 +47,14 @@ public static class Program {
 			Console.WriteLine("no object " + rest);
 			return;
 		}
+		Vector2 point = named ? ScreenPoint(named) : default;
+		if ((words[0] == "tap" || words[0] == "press") && (point.x < 0 || point.x > 960 || point.y < 0 || point.y > 640)) {
+			Console.WriteLine(rest + " is off screen");
+			return;
+		}
 		switch (words[0]) {
-			case "tap": Input.SetTouch(ScreenPoint(named)); Frames(1); Input.EndTouch(); Frames(1); break;
-			case "press": Input.SetTouch(ScreenPoint(named)); Frames(1); break;
+			case "tap": Input.SetTouch(point); Frames(1); Input.EndTouch(); Frames(1); break;
+			case "press": Input.SetTouch(point); Frames(1); break;
 			case "touch": Input.SetTouch(new Vector2(Number(words[1]), Number(words[2]))); Frames(1); break;
 			case "drag": Input.SetTouch(Input.mousePosition + new Vector3(Number(words[1]), Number(words[2]), 0)); Frames(1); break;
 			case "lift": Input.EndTouch(); Frames(1); break;

@@ -92,7 +92,7 @@ public class iTween : MonoBehaviour {
 			Func<float> r = () => UnityEngine.Random.Range(-1f, 1f);
 			Current = from + new Vector3(to.x * r(), to.y * r(), to.z * r()) * (1 - p);
 		} else {
-			Current = from + (to - from) * Ease(p);
+			Current = p < 1 ? from + (to - from) * Ease(p) : to;
 		}
 		if (args["looktarget"] is GameObject look) transform.LookAt(look.transform);
 		if (p < 1) return;
