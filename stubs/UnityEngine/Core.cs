@@ -192,9 +192,15 @@ namespace UnityEngine {
 			m?.Invoke(c, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : args, null);
 		}
 
+		/// <summary>
+		/// Sends the message to each enabled behaviour of the active objects: Start to those not yet
+		/// started, any other message to those started. Behaviours added meanwhile wait a frame.
+		/// </summary>
 		static void Each(string method) {
-			foreach (Behaviour b in Active().SelectMany(g => g.components).OfType<Behaviour>()) {
-				if (b.enabled && b.started && b.gameObject.activeInHierarchy) Send(b, method);
+			foreach (Behaviour b in Active().SelectMany(g => g.components).OfType<Behaviour>().ToList()) {
+				if (!b.enabled || !b.gameObject.activeInHierarchy || b.started != (method != "Start")) continue;
+				b.started = true;
+				Send(b, method);
 			}
 		}
 
@@ -206,9 +212,7 @@ namespace UnityEngine {
 				Console.WriteLine("[scene] " + level);
 				sceneBuilder(level);
 			}
-			foreach (Behaviour b in Active().SelectMany(g => g.components).OfType<Behaviour>()) {
-				if (b.enabled && !b.started && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
-			}
+			Each("Start");
 			Each("FixedUpdate");
 			Physics();
 			Pointer();

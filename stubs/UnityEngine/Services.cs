@@ -30,7 +30,7 @@ namespace UnityEngine {
 
 		/// <summary>Puts the finger down at p, or moves it there.</summary>
 		public static void SetTouch(Vector2 p) {
-			TouchPhase phase = finger == null ? TouchPhase.Began : Phase(TouchPhase.Began) ? TouchPhase.Began : TouchPhase.Moved;
+			TouchPhase phase = finger == null || Phase(TouchPhase.Began) ? TouchPhase.Began : TouchPhase.Moved;
 			finger = new Touch { fingerId = 0, position = p, phase = phase };
 			mousePosition = p;
 		}
