@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Marks a hit target: every frame it stops the circle pulse, plays the explosion, hides the
-/// mission object and shows the marker only while the mission is current.
+/// Marks a hit target: every frame it stops the circle pulse, hides the mission object and shows
+/// the marker only while the mission is current; the explosion plays once, while the object is
+/// still shown.
 /// </summary>
 public class FireTarget : MonoBehaviour {
 	public GameObject circle;
@@ -28,10 +29,10 @@ public class FireTarget : MonoBehaviour {
 			iTween.Stop(circle.gameObject);
 			circle.transform.localScale = new Vector3(0f,0f,0f);	
 		}
-		// Runs every frame the component is enabled, so the sound and particles restart each
-		// frame.
-		SoundEffect.PlayEffect("ps_Explo",1f,1f,0);
-		part.Play();
+		if(mission.gameObject.transform.localScale.x != 0){
+			SoundEffect.PlayEffect("ps_Explo",1f,1f,0);
+			part.Play();
+		}
 		mission.gameObject.transform.localScale = new Vector3(0f,0f,0f);
 		if(mission.isNow){
 			here.transform.LookAt(GameObject.Find("GamePlane").transform);

@@ -145,7 +145,6 @@ public class GameHelp : MonoBehaviour {
 		}
 		if(isTouch){
 			// Drags under 10 world units count as taps, so button presses do not move the pages.
-			// isMoving is never cleared.
 			float x= -oldx + (camre.ScreenToWorldPoint(Input.mousePosition)).x;
 			if(Mathf.Abs(x) > 10){
 				isMoving = true;
@@ -157,6 +156,7 @@ public class GameHelp : MonoBehaviour {
 		
 		if(Input.GetMouseButtonUp(0)){
 			isTouch = false;
+			isMoving = false;
 			delayTime = 0.2f;
 			ActiveNeastPage();
 		}

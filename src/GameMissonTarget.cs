@@ -58,6 +58,7 @@ public class GameMissonTarget : MonoBehaviour {
 	}
 	public void Reset(){
 		if(targetName == "FlyPoint"){
+			iTween.Stop(gameObject);
 			transform.position = oldPosition;
 			transform.rotation = Quaternion.Euler(oldRotation);
 			transform.localScale = oldScale;

@@ -158,9 +158,6 @@ public class TouchInput : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
         if (Horizontal) pos.x = Mathf.Clamp(x, initialPosition.x - Limit, initialPosition.x + Limit);
         if (Vertical) pos.y = Mathf.Clamp(y, initialPosition.y - Limit, initialPosition.y + Limit);
         
-		//返回操作值
-		CalcDelta(pos);
-
         if (!BoxMode)
         {
             diff.x = x;
@@ -185,6 +182,8 @@ public class TouchInput : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
             }
         }
 
+		//返回操作值
+		CalcDelta(pos);
         knobTrans.position = pos;
 	}
 

@@ -314,7 +314,8 @@ public class GameTests {
 		Assert.True(Get<FireTarget>("Target").enabled);
 		Assert.Equal(0, Find("TargetModel").transform.localScale.x);
 		Assert.True(Get<ParticleSystem>("Explosion").isPlaying);
-		Assert.True(Said("[sound] ps_Explo"));
+		Play("wait 0.5");
+		Assert.Equal(1, Count("[sound] ps_Explo"));
 	}
 
 	[Fact]
@@ -357,6 +358,10 @@ public class GameTests {
 		Assert.Equal(paint.wantedColor, body.sharedMaterial.color);
 		Assert.Equal(Color.white, paint.paintMat[0].color);
 		Assert.Equal(Color.white, Find("PlaneArrow").renderer.sharedMaterial.color);
+		paint.randomcolor = false;
+		paint.wantedColor = new Color(0, 0, 1, 1);
+		paint.Change();
+		Assert.Equal(paint.wantedColor, body.sharedMaterial.color);
 	}
 
 	[Fact]
