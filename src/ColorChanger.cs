@@ -10,14 +10,10 @@ public class ColorChanger : MonoBehaviour {
 	
 	public void Change(){
 		if(randomcolor){
-			var r = Random.Range(0f,1f);
-			var g = Random.Range(0f,1f);
-			var b = Random.Range(0f,1f);
-			
 			// Only RGB is replaced; alpha keeps its set value.
-			wantedColor.r = r;
-			wantedColor.g = g;
-			wantedColor.b = b;	
+			wantedColor.r = Random.Range(0f,1f);
+			wantedColor.g = Random.Range(0f,1f);
+			wantedColor.b = Random.Range(0f,1f);
 		}
 		
 		var myR = gameObject.GetComponentsInChildren<MeshRenderer>();
