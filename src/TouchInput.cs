@@ -153,7 +153,6 @@ public class TouchInput : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
 	/// <param name="y">The y coordinate.</param>
 	public void SetPos(float x, float y)
 	{
-		float intensity=1;
 		//操纵杆可操作范围
         if (Horizontal) pos.x = Mathf.Clamp(x, initialPosition.x - Limit, initialPosition.x + Limit);
         if (Vertical) pos.y = Mathf.Clamp(y, initialPosition.y - Limit, initialPosition.y + Limit);
@@ -167,7 +166,6 @@ public class TouchInput : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
             // Only touches beyond radius Limit are pulled back onto the circle.
             if (diff.sqrMagnitude > Limit * Limit)
             {
-                intensity = diff.magnitude;
                 diff.Normalize();
                 if (Horizontal)
                 {
