@@ -6,7 +6,7 @@ public class airscrew : MonoBehaviour {
 	/// </summary>
 	private plane airplane;
 
-	private float maxSpeed;
+	private float inverseMaxSpeed;
 
 	private Rigidbody planeRigibody;
 
@@ -14,14 +14,13 @@ public class airscrew : MonoBehaviour {
 	void Start () {
 		airplane=GameObject.Find("GamePlane").GetComponent<plane>();
 		planeRigibody=airplane.rigidbody;
-		// Holds 1/flySpeedMax, which must be nonzero; at top speed the blade turns 3000 degrees
-		// per second.
-		maxSpeed=1/airplane.flySpeedMax;
+		// flySpeedMax must be nonzero; at top speed the blade turns 3000 degrees per second.
+		inverseMaxSpeed=1/airplane.flySpeedMax;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		transform.Rotate (	 0 , 0, airplane.flySpeed* maxSpeed*3000* Time.deltaTime );
+		transform.Rotate (	 0 , 0, airplane.flySpeed* inverseMaxSpeed*3000* Time.deltaTime );
 
 	}
 }
